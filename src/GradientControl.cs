@@ -115,10 +115,10 @@ namespace EvsaNo
             DependencyProperty.Register("SelectedColor", typeof(Color), typeof(GradientControl), new PropertyMetadata(Colors.Transparent, SelectedColor_Changed));
 
         public static readonly DependencyProperty SelectedLinearBrushProperty =
-            DependencyProperty.Register("SelectedLinearBrush", typeof(LinearGradientBrush), typeof(GradientControl), new PropertyMetadata(null));
+            DependencyProperty.Register("SelectedLinearBrush", typeof(LinearGradientBrush), typeof(GradientControl), new PropertyMetadata(null, SelectedBrush_Changed));
 
         public static readonly DependencyProperty SelectedRadialBrushProperty =
-            DependencyProperty.Register("SelectedRadialBrush", typeof(RadialGradientBrush), typeof(GradientControl), new PropertyMetadata(null));
+            DependencyProperty.Register("SelectedRadialBrush", typeof(RadialGradientBrush), typeof(GradientControl), new PropertyMetadata(null, SelectedBrush_Changed));
 
         public static readonly DependencyProperty SelectedGradientStopProperty =
             DependencyProperty.Register("SelectedGradientStop", typeof(GradientStop), typeof(GradientControl), new PropertyMetadata(null));
@@ -888,7 +888,7 @@ namespace EvsaNo
             // stored again only after the slider has moved.
             m_ColorPosition = null;
             HsvColor hsv = ColorHelper.ConvertRgbToHsv(theColor.R, theColor.G, theColor.B);
-            m_ColorSlider.Value = hsv.H;
+            m_ColorSlider.Value = 360 - hsv.H;
             // Saturation becomes the horizontal fraction and 1 − value the vertical one; both are
             // used as 0..1 fractions. On a 200 × 100 area, S 0.5 and V 0.8 place the marker at
             // (100, 20).
@@ -1444,6 +1444,9 @@ namespace EvsaNo
                 // it through SelectedRadialBrush, while holders of an earlier instance see no
                 // further change.
                 this.SetValue(SelectedRadialBrushProperty, _RadialBrushs);
+                ((LinearGradientBrush)m_GradientStopSlider.Background).GradientStops = m_GradientBrushStopCollection;
+                UpdateLinearBrushGradientStopThumb();
+                this.SetValue(SelectedGradientStopProperty, m_GradientBrushStopCollection.OrderBy(b => b.Offset).First());
 
                 // Lays out the radial editor and focuses the first stop thumb, so at least one
                 // stop thumb must exist.
@@ -1815,15 +1818,15 @@ namespace EvsaNo
             if (String.IsNullOrEmpty(m_GradientEndPointBox.Text))
             {
                 MessageBox.Show("Value can't be null !!! ", "EvsaNo", MessageBoxButton.OK, MessageBoxImage.Exclamation);
-                m_GradientStartPointBox.Text = "";
-                m_GradientStartPointBox.Focus();
+                m_GradientEndPointBox.Text = "";
+                m_GradientEndPointBox.Focus();
                 return;
             }
             if (Microsoft.VisualBasic.Strings.InStr(m_GradientEndPointBox.Text, ",") < 1)
             {
                 MessageBox.Show("Invalid value entered !!! ", "EvsaNo", MessageBoxButton.OK, MessageBoxImage.Exclamation);
-                m_GradientStartPointBox.Text = "";
-                m_GradientStartPointBox.Focus();
+                m_GradientEndPointBox.Text = "";
+                m_GradientEndPointBox.Focus();
                 return;
             }
             string[] _strs = m_GradientEndPointBox.Text.Split(',');
@@ -1831,15 +1834,15 @@ namespace EvsaNo
             if (String.IsNullOrEmpty(_strs[0]) | !Microsoft.VisualBasic.Information.IsNumeric(_strs[0]))
             {
                 MessageBox.Show("Invalid value entered !!! \r\nValue must be Numeric type. ", "EvsaNo", MessageBoxButton.OK, MessageBoxImage.Exclamation);
-                m_GradientStartPointBox.Text = "";
-                m_GradientStartPointBox.Focus();
+                m_GradientEndPointBox.Text = "";
+                m_GradientEndPointBox.Focus();
                 return;
             }
             if (String.IsNullOrEmpty(_strs[1]) | !Microsoft.VisualBasic.Information.IsNumeric(_strs[1]))
             {
                 MessageBox.Show("Invalid value entered !!! \r\nValue must be Numeric type. ", "EvsaNo", MessageBoxButton.OK, MessageBoxImage.Exclamation);
-                m_GradientStartPointBox.Text = "";
-                m_GradientStartPointBox.Focus();
+                m_GradientEndPointBox.Text = "";
+                m_GradientEndPointBox.Focus();
                 return;
             }
             double xc = Convert.ToDouble(_strs[0]);
@@ -1848,15 +1851,15 @@ namespace EvsaNo
             if (xc > 1 | xc < 0)
             {
                 MessageBox.Show("Invalid value entered !!! \r\nValue must be less than or equal 1 and greater or equal 0. ", "EvsaNo", MessageBoxButton.OK, MessageBoxImage.Exclamation);
-                m_GradientStartPointBox.Text = "";
-                m_GradientStartPointBox.Focus();
+                m_GradientEndPointBox.Text = "";
+                m_GradientEndPointBox.Focus();
                 return;
             }
             if (yc > 1 | yc < 0)
             {
                 MessageBox.Show("Invalid value entered !!! \r\nValue must be less than or equal 1 and greater or equal 0. ", "EvsaNo", MessageBoxButton.OK, MessageBoxImage.Exclamation);
-                m_GradientStartPointBox.Text = "";
-                m_GradientStartPointBox.Focus();
+                m_GradientEndPointBox.Text = "";
+                m_GradientEndPointBox.Focus();
                 return;
             }
             //  Get new calculated values
@@ -1902,15 +1905,15 @@ namespace EvsaNo
             if (String.IsNullOrEmpty(m_GradientRadialCenterPointBox.Text))
             {
                 MessageBox.Show("Value can't be null !!! ", "EvsaNo", MessageBoxButton.OK, MessageBoxImage.Exclamation);
-                m_GradientStartPointBox.Text = "";
-                m_GradientStartPointBox.Focus();
+                m_GradientRadialCenterPointBox.Text = "";
+                m_GradientRadialCenterPointBox.Focus();
                 return;
             }
             if (Microsoft.VisualBasic.Strings.InStr(m_GradientRadialCenterPointBox.Text, ",") < 1)
             {
                 MessageBox.Show("Invalid value entered !!! ", "EvsaNo", MessageBoxButton.OK, MessageBoxImage.Exclamation);
-                m_GradientStartPointBox.Text = "";
-                m_GradientStartPointBox.Focus();
+                m_GradientRadialCenterPointBox.Text = "";
+                m_GradientRadialCenterPointBox.Focus();
                 return;
             }
             string[] _strs = m_GradientRadialCenterPointBox.Text.Split(',');
@@ -1918,15 +1921,15 @@ namespace EvsaNo
             if (String.IsNullOrEmpty(_strs[0]) | !Microsoft.VisualBasic.Information.IsNumeric(_strs[0]))
             {
                 MessageBox.Show("Invalid value entered !!! \r\nValue must be Numeric type. ", "EvsaNo", MessageBoxButton.OK, MessageBoxImage.Exclamation);
-                m_GradientStartPointBox.Text = "";
-                m_GradientStartPointBox.Focus();
+                m_GradientRadialCenterPointBox.Text = "";
+                m_GradientRadialCenterPointBox.Focus();
                 return;
             }
             if (String.IsNullOrEmpty(_strs[1]) | !Microsoft.VisualBasic.Information.IsNumeric(_strs[1]))
             {
                 MessageBox.Show("Invalid value entered !!! \r\nValue must be Numeric type. ", "EvsaNo", MessageBoxButton.OK, MessageBoxImage.Exclamation);
-                m_GradientStartPointBox.Text = "";
-                m_GradientStartPointBox.Focus();
+                m_GradientRadialCenterPointBox.Text = "";
+                m_GradientRadialCenterPointBox.Focus();
                 return;
             }
             double xc = Convert.ToDouble(_strs[0]);
@@ -1935,17 +1938,19 @@ namespace EvsaNo
             if (xc > 1 | xc < 0)
             {
                 MessageBox.Show("Invalid value entered !!! \r\nValue must be less than or equal 1 and greater or equal 0. ", "EvsaNo", MessageBoxButton.OK, MessageBoxImage.Exclamation);
-                m_GradientStartPointBox.Text = "";
-                m_GradientStartPointBox.Focus();
+                m_GradientRadialCenterPointBox.Text = "";
+                m_GradientRadialCenterPointBox.Focus();
                 return;
             }
             if (yc > 1 | yc < 0)
             {
                 MessageBox.Show("Invalid value entered !!! \r\nValue must be less than or equal 1 and greater or equal 0. ", "EvsaNo", MessageBoxButton.OK, MessageBoxImage.Exclamation);
-                m_GradientStartPointBox.Text = "";
-                m_GradientStartPointBox.Focus();
+                m_GradientRadialCenterPointBox.Text = "";
+                m_GradientRadialCenterPointBox.Focus();
                 return;
             }
+            this.SetValue(CenterProperty, new Point(xc, yc));
+            SelectedRadialBrush.Center = Center;
         }
 
         /// <summary>
