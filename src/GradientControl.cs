@@ -1319,8 +1319,7 @@ namespace EvsaNo
             {
                 // Matching is by exact equality, and the first stop in collection order wins.
                 // Returns null when no stop has this offset. Offsets read back from thumbs are
-                // rounded to two places, so a lookup from a thumb only meets stops whose offset
-                // survives that rounding.
+                // rounded to two places, as are the offsets of added stops.
                 if (gs.Offset.Equals(offset))
                     return gs;
             }
@@ -1505,7 +1504,8 @@ namespace EvsaNo
         {
             string text = m_GradientDetailsStopAddBox.Text;
             // Checks run in order: empty, not numeric, below 0, above 1, then an existing stop
-            // with exactly this offset. Each failure shows a message and returns focus to the box.
+            // at this offset rounded to two places. Each failure shows a message and returns
+            // focus to the box.
             if (String.IsNullOrEmpty(text))
             {
                 MessageBox.Show("Value must not empty !!! ", "EvsaNo", MessageBoxButton.OK, MessageBoxImage.Exclamation);
@@ -1528,7 +1528,7 @@ namespace EvsaNo
             }
             else
             {
-                double offset = Convert.ToDouble(text);
+                double offset = Math.Round(Convert.ToDouble(text), 2);
                 GradientStop gs = GetGradientStopFromOffset(offset);
                 if (gs != null)
                 {
