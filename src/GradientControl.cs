@@ -864,14 +864,16 @@ namespace EvsaNo
             // 0.25), which is saturation 0.25 and value 0.75.
             p.X = p.X / m_ColorDetail.ActualWidth;
             p.Y = p.Y / m_ColorDetail.ActualHeight;
-            if (p.X < -m_ColorMarker.ActualWidth / 2)
-                p.X = -m_ColorMarker.ActualWidth / 2;
-            else if (p.X > m_ColorDetail.ActualWidth + m_ColorMarker.ActualWidth / 2)
-                p.X = m_ColorDetail.ActualWidth + m_ColorMarker.ActualWidth / 2;
-            else if (p.Y < -m_ColorMarker.ActualHeight / 2)
-                p.Y = -m_ColorMarker.ActualHeight / 2;
-            else if (p.Y > m_ColorDetail.ActualHeight + m_ColorMarker.ActualHeight / 2)
-                p.Y = m_ColorDetail.ActualHeight + m_ColorMarker.ActualHeight / 2;
+            // Each axis of the fraction is kept inside 0..1, so a position just outside the area
+            // takes the colour at its nearest edge.
+            if (p.X < 0)
+                p.X = 0;
+            else if (p.X > 1)
+                p.X = 1;
+            if (p.Y < 0)
+                p.Y = 0;
+            else if (p.Y > 1)
+                p.Y = 1;
             // The fraction is kept so that resizing and hue changes can reuse it.
             m_ColorPosition = p;
             DetermineColor(p);
@@ -1061,13 +1063,13 @@ namespace EvsaNo
             Canvas.SetTop(m_GradientDetailsLinearTopThumb, GradientTopThumbLocation.Y);
             Canvas.SetLeft(m_GradientDetailsLinearBottomThumb, GradientBottomThumbLocation.X);
             Canvas.SetTop(m_GradientDetailsLinearBottomThumb, GradientBottomThumbLocation.Y);
-            // X1 and Y1 are the top thumb's centre; X2 and Y2 are the bottom thumb's location
-            // minus half its size. For 10 × 10 thumbs at (0, 0) and (195, 95) that gives (5, 5)
-            // and (190, 90). Both thumbs need an explicit Width and Height.
+            // X1 and Y1 are the top thumb's centre, and X2 and Y2 the bottom thumb's, as after a
+            // drag. For 10 × 10 thumbs at (0, 0) and (195, 95) that gives (5, 5) and (200, 100).
+            // Both thumbs need an explicit Width and Height.
             this.SetValue(X1Property, GradientTopThumbLocation.X + m_GradientDetailsLinearTopThumb.Width / 2);
             this.SetValue(Y1Property, GradientTopThumbLocation.Y + m_GradientDetailsLinearTopThumb.Height / 2);
-            this.SetValue(X2Property, GradientBottomThumbLocation.X - m_GradientDetailsLinearBottomThumb.Width / 2);
-            this.SetValue(Y2Property, GradientBottomThumbLocation.Y - m_GradientDetailsLinearBottomThumb.Height / 2);
+            this.SetValue(X2Property, GradientBottomThumbLocation.X + m_GradientDetailsLinearBottomThumb.Width / 2);
+            this.SetValue(Y2Property, GradientBottomThumbLocation.Y + m_GradientDetailsLinearBottomThumb.Height / 2);
 
         }
         /// <summary>
@@ -1211,10 +1213,16 @@ namespace EvsaNo
                     Canvas.SetTop(_Td, gs.Offset * m_GradientStopSlider.Height - _Td.Height / 2);
                 i++;
             }
+            // With the last stop removed there is no thumb to focus or to fill the details from.
+            if (m_GradientBrushStopCollection.Count == 0)
+            {
+                m_Gradient_DetailsOffsetText.Text = "";
+                m_Gradient_DetailsColorText.Text = "";
+                return;
+            }
             //Focus On The first Thumb
             m_GradientStopDeatils.Children.OfType<Thumb>().FirstOrDefault().Focus();
-            // Fill the details text from the first thumb. This expects at least one stop in the
-            // collection.
+            // Fill the details text from the first thumb.
             Thumb _td = m_GradientStopDeatils.Children.OfType<Thumb>().FirstOrDefault();
             double offset;
             // This reverses the placement rule. A thumb at the top maps to 0 and one flush with
@@ -1301,6 +1309,12 @@ namespace EvsaNo
                 // The thumb's background mirrors its stop's colour, so this makes that colour the
                 // selected one.
                 this.SetValue(SelectedColorProperty, ((SolidColorBrush)_Td.Background).Color);
+                // Take the same colour into m_color, the channels and the hex string, as a pick
+                // does, so a later alpha, channel or hex edit starts from this stop's colour.
+                m_color = ((SolidColorBrush)_Td.Background).Color;
+                shouldFindPoint = false;
+                this.SetValue(HexadecimalStringProperty, m_color.ToString());
+                shouldFindPoint = true;
                 // Move the picker marker and hue slider to this stop's colour.
                 UpdateMarkerPosition(((SolidColorBrush)_Td.Background).Color);
                 gs = (GradientStop)GetValue(SelectedGradientStopProperty);
@@ -1650,10 +1664,10 @@ namespace EvsaNo
             else
                 m_GradientDetailsRadialBottomThumb.Visibility = Visibility.Visible;
 
-            // Center is measured in ellipse sizes, not grid sizes. With a 140-wide ellipse, a
-            // 10-wide thumb at left 100 gives (100 + 5) / 140 = 0.75.
-            double theXCalc = (Canvas.GetLeft(m_GradientDetailsRadialCenterThumb) + m_GradientDetailsRadialCenterThumb.Width / 2) / m_GradientDetailsRadialEllipse.Width;
-            double theYCalc = (Canvas.GetTop(m_GradientDetailsRadialCenterThumb) + m_GradientDetailsRadialCenterThumb.Height / 2) / m_GradientDetailsRadialEllipse.Height;
+            // Center is measured in grid sizes, like the origin, whatever the ellipse's size. With
+            // a 150-wide grid, a 10-wide thumb at left 70 gives (70 + 5) / 150 = 0.5.
+            double theXCalc = (Canvas.GetLeft(m_GradientDetailsRadialCenterThumb) + m_GradientDetailsRadialCenterThumb.Width / 2) / m_GradientDetailsRadialGrid.Width;
+            double theYCalc = (Canvas.GetTop(m_GradientDetailsRadialCenterThumb) + m_GradientDetailsRadialCenterThumb.Height / 2) / m_GradientDetailsRadialGrid.Height;
             // Rounded to two places before it reaches the brush.
             this.SetValue(CenterProperty, new Point(Math.Round(theXCalc, 2), Math.Round(theYCalc, 2)));
 
@@ -1995,8 +2009,8 @@ namespace EvsaNo
                 }
                 else
                 {
-                    // Removing from the shared collection updates the brushes at once. Rebuilding
-                    // the thumbs then expects at least one stop to remain.
+                    // Removing from the shared collection updates the brushes at once. The last
+                    // stop may go too; the thumbs are then rebuilt as none.
                     m_GradientBrushStopCollection.Remove(gs);
                     UpdateLinearBrushGradientStopThumb();
                 }
