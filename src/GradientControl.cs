@@ -2,12 +2,10 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using EvsaNo;
 using System.Windows.Input;
 using System.Windows.Shapes;
 using System.Linq;
 using System.Windows.Controls.Primitives;
-using System.Windows.Media.Effects;
 using System.Collections.Generic;
 
 namespace EvsaNo
