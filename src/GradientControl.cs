@@ -894,15 +894,8 @@ namespace EvsaNo
             // (100, 20).
             Point newPos = new Point(hsv.S, 1 - hsv.V);
             m_ColorPosition = newPos;
-            if (newPos.X == 0)
-                newPos.X = (newPos.X) * m_ColorDetail.ActualWidth;
-            else
-                newPos.X = (newPos.X) * m_ColorDetail.ActualWidth;
-
-            if (newPos.Y == 0)
-                newPos.Y = (newPos.Y) * m_ColorDetail.ActualHeight;
-            else
-                newPos.Y = (newPos.Y) * m_ColorDetail.ActualHeight;
+            newPos.X = newPos.X * m_ColorDetail.ActualWidth;
+            newPos.Y = newPos.Y * m_ColorDetail.ActualHeight;
             markerTransform.X = newPos.X;
             markerTransform.Y = newPos.Y;
 
