@@ -1160,11 +1160,11 @@ namespace EvsaNo
         /// </summary>
         private void UpdateLinearBrushGradientStopThumb()
         {
-            List<UIElement> Uee = m_GradientStopDeatils.Children.OfType<UIElement>().ToList();
+            List<UIElement> oldThumbs = m_GradientStopDeatils.Children.OfType<UIElement>().ToList();
             // Only children of exactly type Thumb are removed; other canvas content stays. Removal
             // walks a copied list, not Children, which is being changed.
-            Uee.RemoveAll(bb => bb.GetType() != typeof(Thumb));
-            foreach (UIElement oldThumb in Uee)
+            oldThumbs.RemoveAll(child => child.GetType() != typeof(Thumb));
+            foreach (UIElement oldThumb in oldThumbs)
                 m_GradientStopDeatils.Children.Remove(oldThumb);
             // Thumbs are rebuilt from scratch in collection order and numbered from 1. The first
             // thumb therefore belongs to the first stop in the collection, which need not have the
@@ -1181,8 +1181,7 @@ namespace EvsaNo
                 _Td.Background = new SolidColorBrush(gs.Color);
                 // FindResource throws if no "GradientStopThumbStyle" is reachable from this
                 // control.
-                Style _style = FindResource("GradientStopThumbStyle") as Style;
-                _Td.Style = _style;
+                _Td.Style = FindResource("GradientStopThumbStyle") as Style;
                 // Focusable, so the first thumb can take focus after a rebuild.
                 _Td.Focusable = true;
                 // Builds the thumb's visuals from the style before it is added to the canvas.
@@ -1367,8 +1366,8 @@ namespace EvsaNo
             // OfType also takes classes derived from Thumb, unlike the exact check in
             // UpdateLinearBrushGradientStopThumb. Copying to a list lets Children change during
             // removal.
-            List<Thumb> Lites = m_GradientStopDeatils.Children.OfType<Thumb>().ToList();
-            foreach (Thumb _th in Lites)
+            List<Thumb> thumbs = m_GradientStopDeatils.Children.OfType<Thumb>().ToList();
+            foreach (Thumb _th in thumbs)
             {
                 m_GradientStopDeatils.Children.Remove(_th);
             }
@@ -1436,18 +1435,18 @@ namespace EvsaNo
                 this.SetValue(RadiusYProperty, 0.5d);
 
 
-                RadialGradientBrush _RadialBrushs = new RadialGradientBrush();
-                _RadialBrushs.Center = Center;
-                _RadialBrushs.GradientOrigin = GradientOrigin;
-                _RadialBrushs.RadiusX = RadiusX;
-                _RadialBrushs.RadiusY = RadiusY;
-                _RadialBrushs.SpreadMethod = SpreadMethod;
-                _RadialBrushs.ColorInterpolationMode = InterpolationMode;
-                _RadialBrushs.GradientStops = m_GradientBrushStopCollection;
+                RadialGradientBrush radialBrush = new RadialGradientBrush();
+                radialBrush.Center = Center;
+                radialBrush.GradientOrigin = GradientOrigin;
+                radialBrush.RadiusX = RadiusX;
+                radialBrush.RadiusY = RadiusY;
+                radialBrush.SpreadMethod = SpreadMethod;
+                radialBrush.ColorInterpolationMode = InterpolationMode;
+                radialBrush.GradientStops = m_GradientBrushStopCollection;
                 // Each switch to radial publishes a new brush instance. Later radial edits reach
                 // it through SelectedRadialBrush, while holders of an earlier instance see no
                 // further change.
-                this.SetValue(SelectedRadialBrushProperty, _RadialBrushs);
+                this.SetValue(SelectedRadialBrushProperty, radialBrush);
                 ((LinearGradientBrush)m_GradientStopSlider.Background).GradientStops = m_GradientBrushStopCollection;
                 UpdateLinearBrushGradientStopThumb();
                 this.SetValue(SelectedGradientStopProperty, m_GradientBrushStopCollection.OrderBy(b => b.Offset).First());
